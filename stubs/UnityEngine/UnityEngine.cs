@@ -192,7 +192,6 @@ namespace UnityEngine {
 		public GameObject gameObject => collider.gameObject;
 	}
 
-	// Kept in memory only.
 	public static class PlayerPrefs {
 		static Dictionary<string, int> ints = new Dictionary<string, int> ();
 
@@ -208,7 +207,6 @@ namespace UnityEngine {
 	public static class Random {
 		static System.Random random = new System.Random ();
 
-		// The maximum is excluded.
 		public static int Range (int min, int max) => random.Next (min, max);
 	}
 
