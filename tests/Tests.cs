@@ -53,6 +53,7 @@ public class FoxTests {
 		Assert.True (fox.gameObject.GetComponentInParent<PlayerScript> ().enabled);
 		Assert.True (fox.joystick1.renderer.enabled && fox.joystick2.renderer.enabled && fox.pauseBtn.activeSelf);
 		Assert.Equal (0, fox.transform.localRotation.eulerAngles.y);
+		Assert.Equal (1, Time.timeScale);
 	}
 
 	[Fact]

@@ -106,6 +106,7 @@ public class foxcollision : MonoBehaviour {
 		joystick1.renderer.enabled =true;
 		joystick2.renderer.enabled =true;
 		pauseBtn.SetActive (true);
+		Time.timeScale = 1;
 
 	}
 
