@@ -22,7 +22,6 @@ public partial class EnAn_critterBehavior : MonoBehaviour {
 	}
 	
 	public virtual void Update () {
-		var patrol = true;
 		timeCounter += Time.deltaTime;
 		killTimeCounter += Time.deltaTime;
 		
@@ -83,7 +82,7 @@ public partial class EnAn_critterBehavior : MonoBehaviour {
 			}
 			
 			// Rotation check
-			if (right == patrol) lendulet -= 10 * Time.deltaTime * rotSpeed;
+			if (right) lendulet -= 10 * Time.deltaTime * rotSpeed;
 			if (right == false) lendulet += 10 * Time.deltaTime * rotSpeed;
 			// This clamps the sway to ±rotTreshold (±80 by default) and reverses its direction at
 			// the limit.
@@ -108,7 +107,7 @@ public partial class EnAn_critterBehavior : MonoBehaviour {
 				animation["move"].speed = moveAnimSpeed;
 			}
 			
-			if (move2 == patrol) {
+			if (move2) {
 				// Blend back to "move" when "move2" is no longer wanted.
 				if (!animation.IsPlaying("move") && !useMove2) {
 					animation.CrossFade("move",0.3f);
@@ -116,7 +115,7 @@ public partial class EnAn_critterBehavior : MonoBehaviour {
 				}
 				
 				// Blend to "move2" when it is wanted.
-				if (!animation.IsPlaying("move2") && useMove2 == patrol) {
+				if (!animation.IsPlaying("move2") && useMove2) {
 					animation.CrossFade("move2",0.3f);
 					animation["move2"].speed = moveAnimSpeed;
 				}
