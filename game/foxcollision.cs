@@ -6,7 +6,7 @@ public class foxcollision : MonoBehaviour {
 	private string LastHitObject;
 	public Camera MainCam, SecondCam;
 	public GameObject joystick1, joystick2;
-	int GetScoreValue;
+	int ScoreValue;
 	public TextMesh scoretextmesh, flash_text;
 	public GameObject pauseBtn;
 	public AudioClip chickensound, frogSound, ratSound, SquirrelSound;
@@ -20,8 +20,8 @@ public class foxcollision : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		scoretextmesh.text = GetScoreValue.ToString ();
-		PlayerPrefs.SetInt ("ScoreValue", GetScoreValue);
+		scoretextmesh.text = ScoreValue.ToString ();
+		PlayerPrefs.SetInt ("ScoreValue", ScoreValue);
 		PlayerPrefs.Save ();
 	}
 
@@ -115,37 +115,37 @@ public class foxcollision : MonoBehaviour {
 		switch (LastHitObject) {
 		case "Chicken":
 			SetGameObjectives.total_Chicken_Count ++;
-			GetScoreValue += Scoring.ChickenScore;
+			ScoreValue += Scoring.ChickenScore;
 			flash_text.text = "CHICKEN + " + Scoring.ChickenScore;
 			break;
 		case "Frog":
 			SetGameObjectives.total_Frog_Count ++;
-			GetScoreValue += Scoring.FrogScore;
+			ScoreValue += Scoring.FrogScore;
 			flash_text.text = "Frog + " + Scoring.FrogScore;
 			break;
 		case "Squirrel":
 			SetGameObjectives.total_Squirrel_Count ++;
-			GetScoreValue += Scoring.SquirrelScore;
+			ScoreValue += Scoring.SquirrelScore;
 			flash_text.text = "Squirrel + " + Scoring.SquirrelScore;
 			break;
 		case "Turtle":
 			SetGameObjectives.total_Turtule_Count ++;
-			GetScoreValue += Scoring.TurtuleScore;
+			ScoreValue += Scoring.TurtuleScore;
 			flash_text.text = "Turtle + " + Scoring.TurtuleScore;
 			break;
 		case "Rat":
 			SetGameObjectives.total_Rat_Count ++;
-			GetScoreValue += Scoring.RatScore;
+			ScoreValue += Scoring.RatScore;
 			flash_text.text = "Rat + " + Scoring.RatScore;
 			break;
 		case "Rabbit":
 			SetGameObjectives.total_Rabi_Count ++;
-			GetScoreValue += Scoring.RabiScore;
+			ScoreValue += Scoring.RabiScore;
 			flash_text.text = "Rabbit + " + Scoring.RabiScore;
 			break;
 		case "Spider":
 			SetGameObjectives.total_Spider_Count ++;
-			GetScoreValue += Scoring.SpiderScore;
+			ScoreValue += Scoring.SpiderScore;
 			flash_text.text = "Spider + " + Scoring.SpiderScore;
 			break;
 
